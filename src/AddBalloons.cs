@@ -1,0 +1,26 @@
+using UnityEngine;
+
+
+using System.Security.Cryptography;
+
+
+/// <summary>
+/// COINS MANAGEMENT
+/// </summary>
+
+public class AddBalloons : MonoBehaviour {
+
+	public AddBalloons()
+	{
+		
+	}
+	
+	
+	/// <summary>
+	/// The amount is added to the saved total with no range check, so a negative value lowers it.
+	/// </summary>
+	public void Add (int balloons)
+	{
+			PlayerPrefs.SetInt("TotalBalloons", ( PlayerPrefs.GetInt ("TotalBalloons") + balloons ) );
+	}
+}

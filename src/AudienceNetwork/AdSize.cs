@@ -1,0 +1,12 @@
+namespace AudienceNetwork
+{
+    /// <summary>
+    /// Banner sizes named by their height in points.
+    /// </summary>
+    public enum AdSize
+    {
+        BANNER_HEIGHT_50,
+        BANNER_HEIGHT_90,
+        RECTANGLE_HEIGHT_250
+    }
+}
