@@ -41,7 +41,6 @@ public class MeshCombiner : MonoBehaviour
         transform.parent = parent;
         transform.localPosition = position;
         transform.localScale = scale;
-        // An all-zero quaternion is not a valid rotation.
-        transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+        transform.localRotation = Quaternion.identity;
     }
 }

@@ -79,9 +79,6 @@ public class SwipeGesture : MonoBehaviour {
 												}
 		                                                                    
 										}
-										// Cleared on every Ended touch, so a turn trigger only
-										// acts on a swipe within the frame it ended.
-										isSwipe = false;
 										break;
 								}
 						}

@@ -187,7 +187,7 @@ public class Timer : MonoBehaviour {
                 // Seconds since midnight, e.g. 14:30:05 gives 52205.
                 currentTimeforWord = int.Parse((DateTime.Now.TimeOfDay.Hours * 60 * 60 + DateTime.Now.TimeOfDay.Minutes * 60 + DateTime.Now.TimeOfDay.Seconds).ToString());
 
-                PlayerPrefs.SetInt("currentTimeforWordforWord", currentTimeforWord);
+                PlayerPrefs.SetInt("currentTimeforWord", currentTimeforWord);
                 PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.DayOfYear);
                 PlayerPrefs.SetInt("HrsInWord", HrsInWord);
                 PlayerPrefs.SetInt("MinInWord", MinInWord);
@@ -201,8 +201,7 @@ public class Timer : MonoBehaviour {
                     StopCoroutine(coroutineToStop);
                 }
 
-                // The pause branch saves under a different key from the one read here, so
-                // currentTimeforWord keeps the value it already holds in memory.
+                // The clock time saved by the pause branch, even when the app was restarted since.
                 if (PlayerPrefs.HasKey("currentTimeforWord"))
                 {
                     currentTimeforWord = PlayerPrefs.GetInt("currentTimeforWord");
