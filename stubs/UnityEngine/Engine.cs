@@ -351,7 +351,6 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (script && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                    if (f.IsNotSerialized && script) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
         }
