@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         public const float FrameTime = 1f / 60f;
 
-        // Sent each frame before the Updates, where the physics engine would send its messages.
+        // Sent each frame after the Starts and before the Updates, as the physics engine would.
         public static event Action PhysicsStep;
 
         public static void RegisterScene(int index, string name, Action build)
@@ -42,8 +42,8 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            PhysicsStep?.Invoke();
             Engine.RunStarts();
+            PhysicsStep?.Invoke();
             foreach (var mb in Engine.behaviours.ToList())
                 if (mb.started && mb.running) Engine.Call(mb, "Update", null);
             foreach (var inv in Engine.invokes.ToList())
