@@ -24,10 +24,6 @@ public class iTween : MonoBehaviour
     /// <summary>Builds a Hashtable from key/value pairs.</summary>
     public static Hashtable Hash(params object[] args)
     {
-        if (args == null)
-            return new Hashtable();
-        if (args.Length % 2 != 0)
-            throw new ArgumentException("iTween.Hash needs an even number of arguments (key/value pairs).");
         Hashtable table = new Hashtable(args.Length / 2);
         for (int i = 0; i < args.Length; i += 2)
             table[args[i]] = args[i + 1];
@@ -63,10 +59,6 @@ public class iTween : MonoBehaviour
 
     static iTween CreateTween(GameObject target, Hashtable args, TweenKind kind)
     {
-        if (target == null)
-            throw new ArgumentNullException("target");
-        if (args == null)
-            args = new Hashtable();
         iTween tween = target.AddComponent<iTween>();
         tween.kind = kind;
         tween.duration = ReadFloat(args, "time", 1f);

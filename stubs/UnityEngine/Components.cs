@@ -99,8 +99,6 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) { bools[name] = value; }
 
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool b) && b; }
-
         public static int StringToHash(string name)
         {
             int hash = 17;

@@ -64,11 +64,9 @@ namespace UnityEngine
         static Dictionary<string, object> prefs = new Dictionary<string, object>();
 
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
+        public static int GetInt(string key) { return prefs.TryGetValue(key, out var v) && v is int i ? i : 0; }
         public static void SetInt(string key, int value) { prefs[key] = value; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { return prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
+        public static string GetString(string key) { return prefs.TryGetValue(key, out var v) && v is string s ? s : ""; }
         public static void SetString(string key, string value) { prefs[key] = value; }
         public static void DeleteAll() { prefs.Clear(); }
     }

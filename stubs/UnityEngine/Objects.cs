@@ -53,8 +53,6 @@ namespace UnityEngine
             t.rotation = rotation;
             return copy;
         }
-
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
@@ -147,8 +145,6 @@ namespace UnityEngine
             return Engine.objects.FirstOrDefault(o => o.name == name && o.live && o.activeInHierarchy);
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
         public void SendMessage(string methodName, object value)
         {
             foreach (var mb in components.OfType<MonoBehaviour>().ToList())
@@ -169,8 +165,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-
-        public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -211,10 +205,6 @@ namespace UnityEngine
             Engine.coroutines.RemoveAll(c => c.owner == this && c.routine == routine);
         }
 
-        public void StopCoroutine(Coroutine routine) { Engine.coroutines.Remove(routine); }
-
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
-
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -225,13 +215,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        }
-
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
         }
     }
 
@@ -258,6 +241,5 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
     }
 }
