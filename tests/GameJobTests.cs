@@ -1,7 +1,6 @@
 // One short test a job of the Game scene, driven through the example's commands.
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class GameJobTests
@@ -15,7 +14,6 @@ public class GameJobTests
         return Play.Find("Player").transform;
     }
 
-    static string Text(string name) { return Play.Get<Text>(name).text; }
 
     static float Heading(Transform t) { return t.localEulerAngles.y; }
 
@@ -45,7 +43,7 @@ public class GameJobTests
         Assert.InRange(player.position.z - z, 5.9f, 6.1f);
         int distance = ScoreManager.instance.CurrentDistanceRun;
         Assert.InRange(distance, 90, 92);
-        Assert.Equal(distance + " m", Text("Distance"));
+        Assert.Equal(distance + " m", Play.Text("Distance"));
         Assert.Equal(distance, PlayerPrefs.GetInt("highestDistance"));
     }
 
@@ -123,7 +121,7 @@ public class GameJobTests
         Play.Do("enter balloon");
         Assert.True(Play.Get<AudioSource>("BalloonSound").isPlaying);
         Assert.True(Play.Get<ParticleSystem>("Balloon_hit(Clone)").isPlaying);
-        Assert.Equal("1", Text("BalloonCount"));
+        Assert.Equal("1", Play.Text("BalloonCount"));
         Assert.Equal(1, PlayerPrefs.GetInt("TotalBalloons"));
         Assert.DoesNotContain(Play.Get<BalloonController>("BalloonController").balloonPool, b => b.activeSelf);
         Play.Do("wait 0.25");
@@ -141,7 +139,7 @@ public class GameJobTests
         Play.Do("enter 2X item", "wait 0.02");
         Assert.NotNull(Play.Find("PowerUpBar"));
         Play.Do("enter balloon");
-        Assert.Equal("2", Text("BalloonCount"));
+        Assert.Equal("2", Play.Text("BalloonCount"));
         Spawn("immortal");
         Play.Do("enter immortal");
         Assert.Same(player, Play.Find("Player_Shield(Clone)").transform.parent);
@@ -178,9 +176,9 @@ public class GameJobTests
         Assert.True(Play.Get<ParticleSystem>("Charater_Hit(Clone)").isPlaying);
         Assert.Null(Play.Find("FriendBunny"));
         Play.Do("enter CharaterToCollect");
-        Assert.Equal("<color=white>C</color>at", Text("WordToMake"));
+        Assert.Equal("<color=white>C</color>at", Play.Text("WordToMake"));
         Play.Do("enter CharaterToCollect");
-        Assert.Equal("<color=white>Ca</color>t", Text("WordToMake"));
+        Assert.Equal("<color=white>Ca</color>t", Play.Text("WordToMake"));
         Assert.Equal(0, PlayerPrefs.GetInt("TotalBalloons"));
         Play.Do("enter CharaterToCollect");
         Assert.Equal(100, PlayerPrefs.GetInt("TotalBalloons"));
@@ -202,9 +200,9 @@ public class GameJobTests
         Assert.NotNull(Play.Find("RewardedVideoBtn"));
         Assert.Null(Play.Find("HUD"));
         Assert.Contains("AdsHandler - ad Finished", log);
-        string distance = Text("CurrentDistance");
+        string distance = Play.Text("CurrentDistance");
         Play.Do("wait 2");
-        Assert.Equal(distance, Text("CurrentDistance"));
+        Assert.Equal(distance, Play.Text("CurrentDistance"));
     }
 
     [Fact]
@@ -230,10 +228,10 @@ public class GameJobTests
         Assert.Equal(0f, Time.timeScale);
         Assert.NotNull(Play.Find("PausePanel"));
         Play.Do("click UImanager.resume", "wait 1");
-        Assert.Equal("2", Text("CountDownText"));
+        Assert.Equal("2", Play.Text("CountDownText"));
         Assert.True(Play.Get<AudioSource>("CountDown").isPlaying);
         Play.Do("wait 2.5");
-        Assert.Equal("", Text("CountDownText"));
+        Assert.Equal("", Play.Text("CountDownText"));
         Assert.Equal(1f, Time.timeScale);
         Assert.NotNull(Play.Find("HUD"));
         Assert.Contains("OpenURL https://www.google.co.in/", Play.Do("click UImanager.RateUs"));

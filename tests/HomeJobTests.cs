@@ -1,6 +1,5 @@
 // One short test a job of the Splash and Home scenes, driven through the example's commands.
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class HomeJobTests
@@ -11,7 +10,6 @@ public class HomeJobTests
         Play.Do("wait 0.1");
     }
 
-    static string Text(string name) { return Play.Get<Text>(name).text; }
 
     [Fact]
     public void StartUp_SwitchesToHomeAfterOneFrame_KeepsTheScreenAwake()
@@ -31,10 +29,10 @@ public class HomeJobTests
         PlayerPrefs.SetInt("highestDistance", 120);
         PlayerPrefs.SetInt("TotalBalloons", 45);
         Play.Do("wait 1.1");
-        Assert.Equal("120", Text("HighScoreTextMainPanel"));
-        Assert.Equal("45", Text("TotalBalloonTextMainPanel"));
-        Assert.Equal("Alpha", Text("MainPanelWordToMake"));
-        Assert.Equal("23 : 59 : 59", Text("MakeAWordtimer"));
+        Assert.Equal("120", Play.Text("HighScoreTextMainPanel"));
+        Assert.Equal("45", Play.Text("TotalBalloonTextMainPanel"));
+        Assert.Equal("Alpha", Play.Text("MainPanelWordToMake"));
+        Assert.Equal("23 : 59 : 59", Play.Text("MakeAWordtimer"));
     }
 
     [Fact]
@@ -80,10 +78,10 @@ public class HomeJobTests
     {
         Home();
         Play.Do("click HomeSceneManager.PlayerSelectionButton");
-        Assert.Equal("Dog", Text("CharacterName"));
+        Assert.Equal("Dog", Play.Text("CharacterName"));
         Play.Do("click playerSelection.onRightClick");
-        Assert.Equal("Cat", Text("CharacterName"));
-        Assert.Equal("100", Text("BuybtnAmt"));
+        Assert.Equal("Cat", Play.Text("CharacterName"));
+        Assert.Equal("100", Play.Text("BuybtnAmt"));
         Play.Do("click AddBalloons.Add 150", "click playerSelection.PurchaseCharacter");
         Assert.Equal(50, PlayerPrefs.GetInt("TotalBalloons"));
         Assert.Equal(1, PlayerPrefs.GetInt("CatBought"));
@@ -128,7 +126,7 @@ public class HomeJobTests
         Play.Do("click ShowOpendPressent.Show");
         int won = PlayerPrefs.GetInt("TotalBalloons");
         Assert.Contains(won, new[] { 50, 100, 150, 200 });
-        Assert.Equal("You won " + won + " Balloons", Text("MissionReward"));
+        Assert.Equal("You won " + won + " Balloons", Play.Text("MissionReward"));
         Play.Do("wait 3.1");
         Assert.Null(Play.Find("RewardsPanel"));
         Assert.Null(Play.Find("friendsTick"));
@@ -144,7 +142,7 @@ public class HomeJobTests
         // Resumed as if the pause had lasted 150 s: 23:59:58 less 2:30.
         PlayerPrefs.SetInt("currentTimeforWord", PlayerPrefs.GetInt("currentTimeforWord") - 150);
         Play.Do("unpause", "wait 1.1");
-        Assert.Contains(Text("MakeAWordtimer"), new[] { "23 : 57 : 27", "23 : 57 : 26" });
+        Assert.Contains(Play.Text("MakeAWordtimer"), new[] { "23 : 57 : 27", "23 : 57 : 26" });
 
         Play.Fresh();
         PlayerPrefs.SetInt("HrsInWord", 0);
@@ -176,6 +174,6 @@ public class HomeJobTests
         Home();
         Play.Do("click AddBalloons.Add 25", "wait 0.02");
         Assert.Equal(25, PlayerPrefs.GetInt("TotalBalloons"));
-        Assert.Equal("25", Text("TotalBalloonTextMainPanel"));
+        Assert.Equal("25", Play.Text("TotalBalloonTextMainPanel"));
     }
 }

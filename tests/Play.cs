@@ -50,5 +50,7 @@ static class Play
 
     public static GameObject Find(string name) { return GameObject.Find(name); }
 
+    public static string Text(string name) { return Get<UnityEngine.UI.Text>(name).text; }
+
     public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }

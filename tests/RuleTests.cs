@@ -3,12 +3,10 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.UI;
 using Xunit;
 
 public class RuleTests
 {
-    static string Text(string name) { return Play.Get<Text>(name).text; }
     static Transform T(string name) { return Play.Find(name).transform; }
     static float Yaw(string name) { return T(name).eulerAngles.y; }
     static int Live<C>() where C : Component { return Host.Roots().Sum(r => r.GetComponentsInChildren<C>().Length); }
@@ -47,10 +45,10 @@ public class RuleTests
         Assert.Null(Play.Find("SelectButton"));
 
         Play.Do("click HomeSceneManager.ClosePop_up", "click playerSelection.onLeftClick", "click playerSelection.onLeftClick");
-        Assert.Equal("Turtle", Text("CharacterName"));
-        Assert.Equal("500", Text("BuybtnAmt"));
+        Assert.Equal("Turtle", Play.Text("CharacterName"));
+        Assert.Equal("500", Play.Text("BuybtnAmt"));
         Play.Do("click playerSelection.onRightClick");
-        Assert.Equal("Dog", Text("CharacterName"));
+        Assert.Equal("Dog", Play.Text("CharacterName"));
         Assert.NotNull(Play.Find("SelectButton"));
         Assert.Null(Play.Find("buyButton"));
     }
@@ -79,16 +77,16 @@ public class RuleTests
         Game();
         Play.Do("enter scene1trigger", "wait 0.5", "crash HitByCar", "wait 2");
         Assert.Null(Play.Find("GameOverPanel"));
-        Assert.NotEqual("0 m", Text("Distance"));
+        Assert.NotEqual("0 m", Play.Text("Distance"));
 
         foreach (var (index, name) in new[] { (1, "immortal"), (4, "speedBooster") })
         {
             Power(index);
             Play.Do("enter " + name, "enter scene3trigger", "crash HitByCar", "wait 1");
-            string distance = Text("Distance");
+            string distance = Play.Text("Distance");
             Play.Do("wait 0.5");
             Assert.Null(Play.Find("GameOverPanel"));
-            Assert.NotEqual(distance, Text("Distance"));
+            Assert.NotEqual(distance, Play.Text("Distance"));
             Play.Do("exit " + name, "wait 9");
         }
         Play.Do("enter scene2trigger", "crash HitByCar", "wait 1");
@@ -141,9 +139,9 @@ public class RuleTests
         Play.Do("click RewardAdvert.ShowRewardedAd", "wait 0.1");
         Assert.Null(Play.Find("GameOverPanel"));
         Assert.NotNull(Play.Find("Cape"));
-        string distance = Text("Distance");
+        string distance = Play.Text("Distance");
         Play.Do("wait 2.5");
-        Assert.NotEqual(distance, Text("Distance"));
+        Assert.NotEqual(distance, Play.Text("Distance"));
     }
 
     // 6 m against a best of 10 is near it; a best of 20 is too far, one of 5 is beaten.
@@ -181,7 +179,7 @@ public class RuleTests
         Assert.InRange(sec, 27, 28);
         Assert.Equal(2, PlayerPrefs.GetInt("MinInWord"));
         Assert.Equal(0, PlayerPrefs.GetInt("HrsInWord"));
-        Assert.Equal("0 : 2 : " + (sec - 1), Text("MakeAWordtimer"));
+        Assert.Equal("0 : 2 : " + (sec - 1), Play.Text("MakeAWordtimer"));
 
         Play.Do("pause");
         int paused = PlayerPrefs.GetInt("SecInWord");
@@ -191,7 +189,7 @@ public class RuleTests
         Assert.InRange(sec, paused - 21, paused - 20);
         Assert.Equal(2, PlayerPrefs.GetInt("MinInWord"));
         Assert.Equal(0, PlayerPrefs.GetInt("HrsInWord"));
-        Assert.Equal("0 : 2 : " + (sec - 1), Text("MakeAWordtimer"));
+        Assert.Equal("0 : 2 : " + (sec - 1), Play.Text("MakeAWordtimer"));
 
         Play.Do("pause");
         PlayerPrefs.SetInt("CurrentDayForWord", 400);

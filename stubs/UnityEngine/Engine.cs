@@ -75,7 +75,7 @@ namespace UnityEngine
                 if (mb.running) Engine.Call(mb, message, arg);
         }
 
-        // Every active scene object, roots first, for showing the screen.
+        // The root objects of the loaded scenes.
         public static IEnumerable<GameObject> Roots()
         {
             return Engine.objects.Where(o => o.live && o.transform.parent == null).ToList();
