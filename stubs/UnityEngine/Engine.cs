@@ -301,8 +301,9 @@ namespace UnityEngine
         }
 
         // A deep copy of a GameObject with its children and components; references inside the
-        // copied tree point at the copies. The copy keeps the original's active state.
-        internal static Object Clone(Object original)
+        // copied tree point at the copies. The copy keeps the original's active state and is placed
+        // (at the original's place unless one is given) before it wakes.
+        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
@@ -311,8 +312,8 @@ namespace UnityEngine
             try { copy = CopyTree(source, map); }
             finally { building = false; }
             copy.name = source.name + "(Clone)";
-            copy.transform.position = source.transform.position;
-            copy.transform.rotation = source.transform.rotation;
+            copy.transform.position = position ?? source.transform.position;
+            copy.transform.rotation = rotation ?? source.transform.rotation;
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
                 CopyFields((Component)pair.Key, (Component)pair.Value, map);
             if (copy.activeSelf) Wake(copy);

@@ -42,16 +42,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Engine.Clone(original);
+            return (T)Engine.Clone(original, null, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = (T)Engine.Clone(original);
-            Transform t = copy is GameObject g ? g.transform : ((Component)(Object)copy).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
+            return (T)Engine.Clone(original, position, rotation);
         }
     }
 
