@@ -45,11 +45,12 @@ public class BalloonController : MonoBehaviour {
 
     /// <summary>
     /// Picks the lane axis from the segment heading, within ±1 degree of 270, 180, 90 or 0. Any
-    /// other heading places nothing, but count still advances.
+    /// other heading places nothing, but count still advances. count runs 1 to 5, so a fifth
+    /// balloon passed over while flying starts the next five.
     /// </summary>
     public void createBalloon(GameObject endpoint, GameObject SceneName)
     {
-        count++;
+        count = count % 5 + 1;
 
         if (SceneName.transform.localEulerAngles.y < 271 && SceneName.transform.localEulerAngles.y > 269)
         {
@@ -86,7 +87,7 @@ public class BalloonController : MonoBehaviour {
             }            
         }
 
-        else if ( SceneName.transform.localEulerAngles.y < 1 && SceneName.transform.localEulerAngles.y > -1)
+        else if ( SceneName.transform.localEulerAngles.y < 1 || SceneName.transform.localEulerAngles.y > 359)
         {
             GameObject balloon = GetBalloon(new Vector3(Random.Range(endpoint.transform.position.x - 0.60735f, endpoint.transform.position.x + 0.8f), endpoint.transform.position.y - HeightOfBalloonInstantiate, Initialposition.transform.position.z), Quaternion.Euler(0, SceneName.transform.localEulerAngles.y  + 0, 0));
             if (count == 5 && !playerController.flying )
@@ -144,7 +145,7 @@ public class BalloonController : MonoBehaviour {
                 once = true;
             }
 
-            else if (CarsController.instance.carParent.transform.localEulerAngles.y < 1 && CarsController.instance.carParent.transform.localEulerAngles.y > -1)
+            else if (CarsController.instance.carParent.transform.localEulerAngles.y < 1 || CarsController.instance.carParent.transform.localEulerAngles.y > 359)
             {
                 GameObject balloon = GetBalloon(new Vector3(CarsController.instance.cars[0].transform.position.x + 0.1f, CarsController.instance.cars[0].transform.position.y + 0.6f, CarsController.instance.cars[0].transform.position.z - 4.75f), Quaternion.Euler(0, CarsController.instance.carParent.transform.localEulerAngles.y + 0, 0));
                 balloon.transform.parent = CarsController.instance.cars[0].transform;

@@ -92,7 +92,7 @@ public class EnvirnomentController : MonoBehaviour {
                 scene1.transform.position = new Vector3(EndPoint.transform.position.x, EndPoint.transform.position.y - 0.0221f, EndPoint.transform.position.z + 0.3215f);
             }
 
-            else if (scene1.transform.localEulerAngles.y < 1 && scene1.transform.localEulerAngles.y > -1)
+            else if (scene1.transform.localEulerAngles.y < 1 || scene1.transform.localEulerAngles.y > 359)
             {
                 scene1.transform.position = new Vector3(EndPoint.transform.position.x - 0.341f, EndPoint.transform.position.y - 0.0157f, EndPoint.transform.position.z - 0.0781f);
             }

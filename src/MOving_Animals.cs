@@ -4,9 +4,9 @@ public class MOving_Animals : MonoBehaviour {
 	bool once;
     private Vector3 viewPos;
     /// <summary>
-    /// Static, so all instances share it and the latest pick wins.
+    /// The animal this instance showed, which it hides again.
     /// </summary>
-    private static int placeValue;
+    private int placeValue;
 
     public GameObject[] movingCharacters;
     public ParticleSystem iceEffect;

@@ -37,10 +37,12 @@ public class MakeAWord : MonoBehaviour {
     {
         if (HomeSceneManager.WordDayCompleted == true)
         {
-            // The id is advanced and saved before DisplayWord reads it. The flag is cleared
-            // afterwards so one completion advances exactly one word.
+            // The id is advanced and saved before DisplayWord reads it, and the new word starts at
+            // its first letter. The flag is cleared afterwards so one completion advances exactly
+            // one word.
             WordToMakeId++;
             PlayerPrefs.SetInt("WordToMakeId", WordToMakeId);
+            characterPlaceValue = 0;
             DisplayWord();
             HomeSceneManager.WordDayCompleted = false;
         }
@@ -56,8 +58,8 @@ public class MakeAWord : MonoBehaviour {
     public void DisplayWord() {
         LengthOfList = XMLParsing.instance.Players.Count;
 
-        // WordToMakeId must stay below Players.Count. Nothing here wraps it.
-        WordFromXmlScript = XMLParsing.instance.Players[WordToMakeId].name;
+        // Past the end of the list the words start again from the first.
+        WordFromXmlScript = XMLParsing.instance.Players[WordToMakeId % LengthOfList].name;
         PlayerPrefs.SetString("WordOfTheDay", WordFromXmlScript);
         wordtomake = WordFromXmlScript.ToLower ();  //lower the word
 
@@ -100,6 +102,7 @@ public class MakeAWord : MonoBehaviour {
 		}
 		else {
             characterPlaceValue = 0;
+            letterToIlluminate(characterPlaceValue);
             Debug.Log (characterPlaceValue);
 			ScoreManager.instance.BalloonCollected(100);
 		}

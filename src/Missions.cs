@@ -60,9 +60,9 @@ public class Missions : MonoBehaviour
 
     public void FriendMissionCompleted()
     {
-        // The check comes before the increment. With a target of 5, calls 1 to 5 count up and the
-        // 6th sets the flag and resets to 0.
-        if (FriendsCount < FriendsToMake)
+        // The check comes before the increment. With a target of 5, calls 1 to 4 count up and the
+        // 5th sets the flag and resets to 0.
+        if (FriendsCount < FriendsToMake - 1)
         {
             FriendsCount++;
         }
@@ -75,7 +75,7 @@ public class Missions : MonoBehaviour
 
     public void BalloonMissionCompleted()
     {
-        if (balloonCount < BalloonsToCollect)
+        if (balloonCount < BalloonsToCollect - 1)
         {
             balloonCount++;
         }
@@ -88,7 +88,7 @@ public class Missions : MonoBehaviour
 
     public void DistanceMissionCompleted()
     {
-        if (distanceCount < DistanceToCover)
+        if (distanceCount < DistanceToCover - 1)
         {
             distanceCount++;
         }

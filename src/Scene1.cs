@@ -61,9 +61,8 @@ public class Scene1 : MonoBehaviour
         }
 
 
-        // eulerAngles.y is never negative, so this band only covers 0 to 1 degree; a yaw of 359.5
-        // matches none of the bands and keeps the old limits.
-        if (transform.eulerAngles.y < 1f)
+        // eulerAngles.y is never negative, so the band around 0 is below 1 or above 359.
+        if (transform.eulerAngles.y < 1f || transform.eulerAngles.y > 359f)
         {
             if (transform.eulerAngles.y > -1)
             {

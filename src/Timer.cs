@@ -99,7 +99,7 @@ public class Timer : MonoBehaviour {
 
 
 	/// <summary>
-	/// Ticks one second per loop until WordDayCompleted is set; seconds run from 60 down to 1
+	/// Ticks one second per loop until the coroutine is stopped; seconds run from 60 down to 1
 	/// rather than 59 to 0.
 	/// </summary>
 	public IEnumerator updateTime(int sec,int min, int hr)
@@ -109,7 +109,7 @@ public class Timer : MonoBehaviour {
 		minutes = min;
 		hours = hr;
 
-            while (!HomeSceneManager.WordDayCompleted)
+            while (true)
             {
                 yield return new WaitForSeconds(1);
                 seconds -= 1;
@@ -124,9 +124,8 @@ public class Timer : MonoBehaviour {
                     seconds = 60 + seconds;
                     minutes -= 1;
                 }
-                // The check is <= 0, so minutes never show 0 and the else branch after it is never
-                // reached.
-                if (minutes <= 0)
+                // Minutes run from 59 down to 0; below 0 they borrow an hour.
+                if (minutes == -1)
                 {
                     hours -= 1;
                     minutes = 59;
@@ -211,9 +210,8 @@ public class Timer : MonoBehaviour {
                 ResumeTimeforWord = int.Parse((DateTime.Now.TimeOfDay.Hours * 60 * 60 + DateTime.Now.TimeOfDay.Minutes * 60 + DateTime.Now.TimeOfDay.Seconds).ToString());
 
 
-                // The same or a later day of year counts as the same day, so only a resume with a
-                // smaller day of year, such as after a year change, takes the else branch.
-                if (PlayerPrefs.GetInt("CurrentDayForWord") <= DateTime.Now.DayOfYear)
+                // Only a resume on the day of the pause counts as the same day.
+                if (PlayerPrefs.GetInt("CurrentDayForWord") == DateTime.Now.DayOfYear)
                 {
                     diffOfTimeInSecs = ResumeTimeforWord - currentTimeforWord;
                     // Each unit is subtracted on its own without carrying, so saved values can go
@@ -252,7 +250,7 @@ public class Timer : MonoBehaviour {
                     // 86000 and resumed at 1000 gives 1400 seconds.
                     LastDayRemainingTime = 86400 - currentTimeforWord;
                     diffOfTimeInSecs = ResumeTimeforWord + LastDayRemainingTime;
-                    if(diffOfTimeInSecs < 86400)
+                    if(diffOfTimeInSecs < 86400 && DateTime.Now.DayOfYear - PlayerPrefs.GetInt("CurrentDayForWord") <= 1)
                     {
                         int sec = diffOfTimeInSecs % 60;
                         int Totalmin = Mathf.FloorToInt(diffOfTimeInSecs / 60);
@@ -265,8 +263,8 @@ public class Timer : MonoBehaviour {
                     }
                     else
                     {
-                        // A gap of a full day or more resets the countdown and marks the word day
-                        // as completed.
+                        // A gap of a full day or more, or a resume two or more days on, resets the
+                        // countdown and marks the word day as completed.
                         PlayerPrefs.SetInt("SecInWord", 60);
                         PlayerPrefs.SetInt("MinInWord", 59);
                         PlayerPrefs.SetInt("HrsInWord", 23);

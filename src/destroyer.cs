@@ -48,8 +48,7 @@ public class destroyer : MonoBehaviour
             if (viewPos.z < 30 && viewPos.z > 29.5f && gameObject.activeSelf)
             {
 
-                // The z angle is given the x angle's value, not the current z angle.
-                gameObject.transform.localEulerAngles = new Vector3(gameObject.transform.localEulerAngles.x, 180, gameObject.transform.localEulerAngles.x);
+                gameObject.transform.localEulerAngles = new Vector3(gameObject.transform.localEulerAngles.x, 180, gameObject.transform.localEulerAngles.z);
             }
 
             // Moves toward local -z at MoveSpeed units per second in local space, ignoring

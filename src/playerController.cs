@@ -337,7 +337,9 @@ public class playerController : MonoBehaviour {
 			PlayerHit.gameObject.SetActive (false);
 		 }
 
-			if (PlayerHit.gameObject.name == "speedBooster") {
+			// A booster met during a boost (animSpeed 2) is passed over, so the speeds kept are the
+			// unboosted ones.
+			if (PlayerHit.gameObject.name == "speedBooster" && animSpeed != 2) {
 				SoundController.instance.PlayPowerUpSound ();	
 
            		 	 PowerUpCollected = true;
@@ -478,9 +480,8 @@ public class playerController : MonoBehaviour {
 					
 				}
 
-					// localEulerAngles.y is never negative, so this branch matches only a heading
-					// from 0 up to 1 degree.
-					if(transform.localEulerAngles.y < 1 && transform.localEulerAngles.y > -1){
+					// localEulerAngles.y is never negative, so the band around 0 is below 1 or above 359.
+					if(transform.localEulerAngles.y < 1 || transform.localEulerAngles.y > 359){
 
 						if(leftLimit < rightLimit){
 
@@ -507,14 +508,14 @@ public class playerController : MonoBehaviour {
 
 					}
 					
-				// GetKey is checked on every frame, so holding the key starts a new coroutine each
-				// frame.
-				if (Input.GetKey (KeyCode.UpArrow)) {
+				// GetKeyDown is true only in the frame the key goes down, so a held key jumps or rolls
+				// once.
+				if (Input.GetKeyDown (KeyCode.UpArrow)) {
 					isBringingBacktoDefaultYPos = false;
 					StartCoroutine (jumpPlayer ());
 				}
 
-				if (Input.GetKey (KeyCode.DownArrow)) {
+				if (Input.GetKeyDown (KeyCode.DownArrow)) {
 					isBringingBacktoDefaultYPos = false;
 					StartCoroutine (RollPlayer ());
 				}
@@ -562,7 +563,7 @@ public class playerController : MonoBehaviour {
 		boxCollision.size = new Vector3 (0.17f,0.11f,0.32f);
 		yield return new WaitForSeconds(selectedAnimator.GetClip(GetAnimationName("Duck")).length);
 		boxCollision.center = new Vector3 (0.00153f,0.2022f,0.02f);
-		boxCollision.size = new Vector3 (0.16f,-0.42f,0.17f);
+		boxCollision.size = new Vector3 (0.16f,0.42f,0.17f);
 		selectedAnimator.Play(GetAnimationName("Run"));
 		
 		}

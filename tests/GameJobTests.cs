@@ -62,6 +62,8 @@ public class GameJobTests
         Assert.Equal(4.6f, player.position.y, 2);
         Play.Do("swipe down");
         Assert.True(Play.Get<Animation>("PlayerDog").IsPlaying("duck"));
+        Play.Do("wait 1.1", "hold UpArrow", "wait 0.5", "release UpArrow", "wait 1");
+        Assert.Equal(6.9f, player.position.y, 2);
     }
 
     [Fact]
@@ -112,6 +114,18 @@ public class GameJobTests
         Play.Do("wait 13");
         Assert.Single(Play.Get<PowerUps>("PowerUps").Power_Ups, p => p.activeSelf);
         Assert.Single(Play.Get<MOving_Animals>("MovingAnimals").movingCharacters, a => a.activeSelf);
+
+        // A second group 10 further on shows its animal before the first hides its own.
+        var player = Run();
+        var first = Play.Get<MOving_Animals>("MovingAnimals");
+        Object.Instantiate(first.gameObject, first.transform.position + new Vector3(0f, 0f, 10f), Quaternion.identity);
+        bool hidden = false;
+        while (player.position.z < 50f)
+        {
+            Play.Do("wait 0.0167");
+            hidden |= player.position.z > 30f && first.movingCharacters.All(a => !a.activeSelf);
+        }
+        Assert.True(hidden);
     }
 
     [Fact]
@@ -159,8 +173,11 @@ public class GameJobTests
         Play.Do("enter speedBooster", "wait 1");
         Assert.InRange(player.position.z - z, 49f, 51f);
         Assert.Null(Play.Find("turnDetector"));
-        Play.Do("wait 1");
+        Play.Do("exit speedBooster", "enter speedBooster", "wait 1");
         Assert.NotNull(Play.Find("turnDetector"));
+        z = player.position.z;
+        Play.Do("wait 1");
+        Assert.InRange(player.position.z - z, 4.9f, 5.1f);
         Play.Do("enter Jumpstart", "wait 0.02");
         Assert.Equal(0.2f, Time.timeScale);
         Assert.Equal(-0.35f, Play.Get<AudioSource>("Main Camera").pitch);

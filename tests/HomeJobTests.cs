@@ -144,15 +144,18 @@ public class HomeJobTests
         Play.Do("unpause", "wait 1.1");
         Assert.Contains(Play.Text("MakeAWordtimer"), new[] { "23 : 57 : 27", "23 : 57 : 26" });
 
+        // The list's last word with a letter collected; the day ends 2 s in and the list starts again.
         Play.Fresh();
+        PlayerPrefs.SetInt("WordToMakeId", 30);
         PlayerPrefs.SetInt("HrsInWord", 0);
-        PlayerPrefs.SetInt("MinInWord", 1);
+        PlayerPrefs.SetInt("MinInWord", 0);
         PlayerPrefs.SetInt("SecInWord", 2);
-        Play.Do("wait 0.1", "click HomeSceneManager.JumpToGame", "wait 0.1");
-        Assert.Equal("Cat", PlayerPrefs.GetString("WordOfTheDay"));
+        Play.Do("wait 0.1", "click HomeSceneManager.JumpToGame", "wait 0.1", "enter CharaterToCollect");
+        Assert.Equal("<color=white>A</color>pple", Play.Text("WordToMake"));
         Play.Do("wait 2.5");
-        Assert.Equal("Dog", PlayerPrefs.GetString("WordOfTheDay"));
-        Assert.Equal(1, PlayerPrefs.GetInt("WordToMakeId"));
+        Assert.Equal("Cat", PlayerPrefs.GetString("WordOfTheDay"));
+        Assert.Equal("<color=white></color>Cat", Play.Text("WordToMake"));
+        Assert.Equal(31, PlayerPrefs.GetInt("WordToMakeId"));
     }
 
     [Fact]

@@ -53,14 +53,14 @@ public class RuleTests
         Assert.Null(Play.Find("buyButton"));
     }
 
-    // The scene has three friends, so the saved target is 2: two pickups count, the third completes.
+    // A saved target of 2: the first pickup counts, the second completes.
     [Fact]
-    public void Missions_CounterChecksBeforeItCounts_TickShowsAtHome_TwoOfThreeKeepTheRewardsClosed()
+    public void Missions_TheTargetCountCompletes_TickShowsAtHome_TwoOfThreeKeepTheRewardsClosed()
     {
         Game(() => PlayerPrefs.SetInt("FriendsToMake", 2));
-        Play.Do("enter FriendBunny", "enter FriendChick");
+        Play.Do("enter FriendBunny");
         Assert.False(PlayerPrefs.HasKey("FriendsCollected"));
-        Play.Do("enter FriendPuppy");
+        Play.Do("enter FriendChick");
         Assert.Equal("true", PlayerPrefs.GetString("FriendsCollected"));
 
         PlayerPrefs.SetString("balloonsCollected", "true");
@@ -112,6 +112,8 @@ public class RuleTests
         Play.Do("wait 2", "enter Cape_powerup_icon", "enter scene3trigger", "wait 2.2", "enter scene2trigger", "wait 2.2");
         Assert.NotNull(Play.Find("Cape"));
         Assert.Equal(0, Barriers());
+        Play.Do("wait 5", "enter scene1trigger", "enter scene3trigger", "wait 2.2");
+        Assert.Equal(1, Barriers());
     }
 
     [Fact]
@@ -168,11 +170,21 @@ public class RuleTests
 
     // Resumes 1.1 s before reading, so the countdown has ticked once since.
     [Fact]
-    public void WordClock_ResumeAfterALaterDayAFullDayOrUnderAMinute()
+    public void WordClock_ResumeTheNextDayUnderAMinuteAFullDayOrTwoDaysOn_MinutesBorrowBelowZero()
     {
         Play.Fresh();
+        PlayerPrefs.SetInt("HrsInWord", 1);
+        PlayerPrefs.SetInt("MinInWord", 0);
+        PlayerPrefs.SetInt("SecInWord", 2);
+        Play.Do("wait 1.1", "pause");
+        Assert.Equal("1 : 0 : 1", Play.Text("MakeAWordtimer"));
+        PlayerPrefs.SetInt("currentTimeforWord", PlayerPrefs.GetInt("currentTimeforWord") - 150);
+        Play.Do("unpause", "wait 1.1"); // 1:-2:-29, which is 0:57:31, then a second less
+        Assert.Contains(Play.Text("MakeAWordtimer"), new[] { "0 : 57 : 30", "0 : 57 : 29" });
+
+        Play.Fresh();
         Play.Do("wait 2.1", "pause"); // 23:59:58
-        PlayerPrefs.SetInt("CurrentDayForWord", 400);
+        PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.DayOfYear - 1);
         PlayerPrefs.SetInt("currentTimeforWord", PlayerPrefs.GetInt("currentTimeforWord") + 150);
         Play.Do("unpause", "wait 1.1"); // the pause day ends 23:57:30 (±1 s) before now
         int sec = PlayerPrefs.GetInt("SecInWord");
@@ -192,14 +204,24 @@ public class RuleTests
         Assert.Equal("0 : 2 : " + (sec - 1), Play.Text("MakeAWordtimer"));
 
         Play.Do("pause");
-        PlayerPrefs.SetInt("CurrentDayForWord", 400);
+        PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.DayOfYear - 1);
         PlayerPrefs.SetInt("currentTimeforWord", PlayerPrefs.GetInt("currentTimeforWord") - 10);
         Play.Do("unpause");
         Assert.Equal(60, PlayerPrefs.GetInt("SecInWord"));
         Assert.Equal(59, PlayerPrefs.GetInt("MinInWord"));
         Assert.Equal(23, PlayerPrefs.GetInt("HrsInWord"));
+        Play.Do("wait 1.1");
+        Assert.Equal("23 : 59 : 59", Play.Text("MakeAWordtimer"));
         Play.Do("click HomeSceneManager.JumpToGame", "wait 0.1");
         Assert.Equal("Dog", PlayerPrefs.GetString("WordOfTheDay"));
+
+        Play.Do("wait 2", "pause");
+        PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.DayOfYear - 2);
+        PlayerPrefs.SetInt("currentTimeforWord", PlayerPrefs.GetInt("currentTimeforWord") + 150);
+        Play.Do("unpause");
+        Assert.Equal(60, PlayerPrefs.GetInt("SecInWord"));
+        Assert.Equal(59, PlayerPrefs.GetInt("MinInWord"));
+        Assert.Equal(23, PlayerPrefs.GetInt("HrsInWord"));
     }
 
     [Fact]
@@ -221,6 +243,9 @@ public class RuleTests
         Assert.Equal(T("RightLimit").position.z, player.position.z, 3);
         Play.Do("exit turnDetector", "enter turnDetector", "hold LeftArrow", "wait 1", "release LeftArrow");
         Assert.InRange(Yaw("Player"), 179f, 181f);
+        T("scene1").localEulerAngles = new Vector3(0f, 359.6f, 0f); // 0, as rounding may leave it
+        Play.Do("wait 0.02");
+        Assert.Equal(T("LeftLimit").position.x, Play.Get<Scene1>("scene1").left, 3);
 
         Game(() => PlayerPrefs.SetString("PlayTutorial", "true"));
         RunTo(62.5f);

@@ -66,6 +66,7 @@ namespace UnityEngine
                 Engine.Load(load.index, load.additive);
                 load.op.isDone = true;
             }
+            Input.EndFrame();
         }
 
         // A message to every active behaviour, as the engine sends OnApplicationPause.

@@ -37,6 +37,8 @@ namespace UnityEngine
     public static class Input
     {
         static HashSet<KeyCode> held = new HashSet<KeyCode>();
+        // Keys that went down since the last frame ended.
+        static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 
         public static Vector3 acceleration { get; set; }
         public static Touch[] touches { get; set; } = new Touch[0];
@@ -45,10 +47,14 @@ namespace UnityEngine
         // The host holds and releases keys.
         public static void SetKey(KeyCode key, bool down)
         {
-            if (down) held.Add(key); else held.Remove(key);
+            if (down) { if (held.Add(key)) pressed.Add(key); } else held.Remove(key);
         }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
+
+        public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
+
+        internal static void EndFrame() { pressed.Clear(); }
 
         public static float GetAxisRaw(string axisName)
         {
