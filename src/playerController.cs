@@ -266,13 +266,13 @@ public class playerController : MonoBehaviour {
 		
 		SoundController.instance.PlayBalloonSound ();
 
-		GameObject ballonHits = (GameObject)Instantiate (Resources.Load ("Particles/Balloon_hit") as GameObject);
+		GameObject balloonHit = Instantiate (Resources.Load ("Particles/Balloon_hit") as GameObject);
 
 			// The burst is offset to sit on the balloon, and the particle object is destroyed
 			// after 0.2 s.
-			ballonHits.transform.position = new Vector3(PlayerHit.gameObject.transform.position.x-0.1f,PlayerHit.gameObject.transform.position.y+0.43f,PlayerHit.gameObject.transform.position.z);
-			ballonHits.GetComponent<ParticleSystem>().Play();
-			Destroy(ballonHits.gameObject,0.2f);
+			balloonHit.transform.position = new Vector3(PlayerHit.gameObject.transform.position.x-0.1f,PlayerHit.gameObject.transform.position.y+0.43f,PlayerHit.gameObject.transform.position.z);
+			balloonHit.GetComponent<ParticleSystem>().Play();
+			Destroy(balloonHit,0.2f);
 			PlayerHit.gameObject.SetActive (false);
 			// The current multiplier is the balloon count, which is 2 while the 2X power-up runs.
 			ScoreManager.instance.BalloonCollected(balloonMultiplier);
@@ -322,17 +322,17 @@ public class playerController : MonoBehaviour {
 			SoundController.instance.PlayPowerUpSound ();	
 			MakeAWord.instance.letterCollected();				
 			// The letter's grandparent is hidden, which removes the whole letter pickup.
-			PlayerHit.gameObject.transform.parent.gameObject.transform.parent.gameObject.SetActive(false);
+			PlayerHit.transform.parent.parent.gameObject.SetActive(false);
 		}
 
 		if (PlayerHit.gameObject.tag == "FriendCollected") {
 
 			SoundController.instance.PlayPowerUpSound ();	
-			GameObject friendDs = (GameObject)Instantiate (Resources.Load ("Particles/Charater_Hit") as GameObject);
-			friendDs.transform.position = PlayerHit.transform.position;
-			friendDs.GetComponent<ParticleSystem>().Play();
+			GameObject friendHit = Instantiate (Resources.Load ("Particles/Charater_Hit") as GameObject);
+			friendHit.transform.position = PlayerHit.transform.position;
+			friendHit.GetComponent<ParticleSystem>().Play();
 
-			Destroy(friendDs.gameObject,3f);
+			Destroy(friendHit,3f);
 			Missions.instance.FriendMissionCompleted();
 			PlayerHit.gameObject.SetActive (false);
 		 }
@@ -357,10 +357,10 @@ public class playerController : MonoBehaviour {
 		}
 
 		//code for playerdied
-		void OnCollisionEnter(Collision HitByCar){
+		void OnCollisionEnter(Collision collision){
 
 
-			if (HitByCar.gameObject.tag == "HitByCar" || HitByCar.gameObject.tag == "Barrier") {
+			if (collision.gameObject.tag == "HitByCar" || collision.gameObject.tag == "Barrier") {
 				// A crash only counts during a run and outside speed boosts and shields, both of
 				// which set fastRun.
 				if (startGame && !fastRun) {
@@ -369,11 +369,11 @@ public class playerController : MonoBehaviour {
 					// flying is set so that jump and roll are blocked while the death animation
 					// plays.
 					flying = true;
-					GameObject	hit = (GameObject)Instantiate (Resources.Load ("Particles/Boom") as GameObject);
+					GameObject	hit = Instantiate (Resources.Load ("Particles/Boom") as GameObject);
 					hit.transform.parent = animal [0].transform;
 					hit.transform.position = new Vector3(SelectedPlayer.transform.position.x,SelectedPlayer.transform.position.y+0.23f,SelectedPlayer.transform.position.z);
 					hit.GetComponent<ParticleSystem> ().Play ();
-					Destroy (hit.gameObject, 3f);
+					Destroy (hit, 3f);
 
 					StartCoroutine (PlayerDied ());
 				}
@@ -645,16 +645,16 @@ public class playerController : MonoBehaviour {
 
 
 		fastRun= true;
-		GameObject tempTargeted = (GameObject)Instantiate (Resources.Load ("Particles/Player_Shield") as GameObject);
-		tempTargeted.transform.parent = animal[0].transform;
-		tempTargeted.transform.position = new Vector3(SelectedPlayer.transform.position.x,SelectedPlayer.transform.position.y+0.23f,SelectedPlayer.transform.position.z);
-		tempTargeted.GetComponent<ParticleSystem> ().Play ();
+		GameObject shield = Instantiate (Resources.Load ("Particles/Player_Shield") as GameObject);
+		shield.transform.parent = animal[0].transform;
+		shield.transform.position = new Vector3(SelectedPlayer.transform.position.x,SelectedPlayer.transform.position.y+0.23f,SelectedPlayer.transform.position.z);
+		shield.GetComponent<ParticleSystem> ().Play ();
 
 		iTween.ScaleFrom(UImanager.instance.MiddleRedBar.gameObject,iTween.Hash("x",3.0f,"time",9f,"easeType","easeOutQuad"));
 
 		yield return new WaitForSeconds (9);
-		tempTargeted.GetComponent<ParticleSystem> ().Stop ();
-		Destroy(tempTargeted.gameObject,3f);
+		shield.GetComponent<ParticleSystem> ().Stop ();
+		Destroy(shield,3f);
 		PowerUpCollected = false;
 		fastRun = false;
 
