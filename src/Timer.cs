@@ -184,7 +184,7 @@ public class Timer : MonoBehaviour {
                 SecInWord = seconds;
 
                 // Seconds since midnight, e.g. 14:30:05 gives 52205.
-                currentTimeforWord = int.Parse((DateTime.Now.TimeOfDay.Hours * 60 * 60 + DateTime.Now.TimeOfDay.Minutes * 60 + DateTime.Now.TimeOfDay.Seconds).ToString());
+                currentTimeforWord = DateTime.Now.TimeOfDay.Hours * 60 * 60 + DateTime.Now.TimeOfDay.Minutes * 60 + DateTime.Now.TimeOfDay.Seconds;
 
                 PlayerPrefs.SetInt("currentTimeforWord", currentTimeforWord);
                 PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.DayOfYear);
@@ -207,7 +207,7 @@ public class Timer : MonoBehaviour {
                 }
 
 
-                ResumeTimeforWord = int.Parse((DateTime.Now.TimeOfDay.Hours * 60 * 60 + DateTime.Now.TimeOfDay.Minutes * 60 + DateTime.Now.TimeOfDay.Seconds).ToString());
+                ResumeTimeforWord = DateTime.Now.TimeOfDay.Hours * 60 * 60 + DateTime.Now.TimeOfDay.Minutes * 60 + DateTime.Now.TimeOfDay.Seconds;
 
 
                 // Only a resume on the day of the pause counts as the same day.
@@ -224,20 +224,20 @@ public class Timer : MonoBehaviour {
                     else if (diffOfTimeInSecs < 3600)
                     {
                         // For example a 150-second gap gives 2 minutes and 30 seconds.
-                        int min = Mathf.FloorToInt(diffOfTimeInSecs / 60);
+                        int min = diffOfTimeInSecs / 60;
                         int sec = diffOfTimeInSecs % 60;
                         PlayerPrefs.SetInt("SecInWord", PlayerPrefs.GetInt("SecInWord") - sec);
                         PlayerPrefs.SetInt("MinInWord", PlayerPrefs.GetInt("MinInWord") - min);
                     }
                     else
                     {
-                        int sec1 = diffOfTimeInSecs % 60;
-                        int Totalmin = Mathf.FloorToInt(diffOfTimeInSecs / 60);
-                        int hrs = Mathf.FloorToInt(Totalmin / 60);
-                        int min1 = Totalmin % 60;
+                        int sec = diffOfTimeInSecs % 60;
+                        int Totalmin = diffOfTimeInSecs / 60;
+                        int hrs = Totalmin / 60;
+                        int min = Totalmin % 60;
 
-                        PlayerPrefs.SetInt("SecInWord", PlayerPrefs.GetInt("SecInWord") - sec1);
-                        PlayerPrefs.SetInt("MinInWord", PlayerPrefs.GetInt("MinInWord") - min1);
+                        PlayerPrefs.SetInt("SecInWord", PlayerPrefs.GetInt("SecInWord") - sec);
+                        PlayerPrefs.SetInt("MinInWord", PlayerPrefs.GetInt("MinInWord") - min);
                         PlayerPrefs.SetInt("HrsInWord", PlayerPrefs.GetInt("HrsInWord") - hrs);
 
 
@@ -253,8 +253,8 @@ public class Timer : MonoBehaviour {
                     if(diffOfTimeInSecs < 86400 && DateTime.Now.DayOfYear - PlayerPrefs.GetInt("CurrentDayForWord") <= 1)
                     {
                         int sec = diffOfTimeInSecs % 60;
-                        int Totalmin = Mathf.FloorToInt(diffOfTimeInSecs / 60);
-                        int hrs = Mathf.FloorToInt(Totalmin / 60);
+                        int Totalmin = diffOfTimeInSecs / 60;
+                        int hrs = Totalmin / 60;
                         int min = Totalmin % 60;
 
                         PlayerPrefs.SetInt("SecInWord", PlayerPrefs.GetInt("SecInWord") - sec);

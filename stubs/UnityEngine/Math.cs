@@ -207,7 +207,6 @@ namespace UnityEngine
         public static float Sign(float f) => f >= 0f ? 1f : -1f;
         public static float Clamp01(float v) => v < 0f ? 0f : v > 1f ? 1f : v;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public static float Tan(float f) => (float)Math.Tan(f);
     }
