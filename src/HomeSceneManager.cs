@@ -35,7 +35,7 @@ public class HomeSceneManager : MonoBehaviour
 
     public static HomeSceneManager instance;
 
-    int MissionBalloonReward;
+    int MissionRewardIndex;
     public GameObject RewardsPanel;
 
     public GameObject pop_up;
@@ -57,7 +57,6 @@ public class HomeSceneManager : MonoBehaviour
     static int atakState = Animator.StringToHash("new");
 
     public Text PlayerSelectionScreenBalloonCount;
-    int TotalBalloonscountThoughoutGame;
     /// <summary>
     /// Gift reward table. closeRewardsMenu picks one of the four entries uniformly.
     /// </summary>
@@ -269,12 +268,11 @@ public class HomeSceneManager : MonoBehaviour
             animationPlayed = true;
             closedGift.GetComponent<Animator>().SetBool("Play_Once", false);
             closedGift.SetActive(false);
-            // The int overload excludes 4, giving index 0..3 and 50..200 balloons. Example: 30
-            // held plus 150 won stores 180.
-            MissionBalloonReward = Random.Range(0, 4);
-            MissionReward.text = "You won " + balloonRewards[MissionBalloonReward] + " Balloons";
-            TotalBalloonscountThoughoutGame = PlayerPrefs.GetInt("TotalBalloons") + balloonRewards[MissionBalloonReward];
-            PlayerPrefs.SetInt("TotalBalloons", TotalBalloonscountThoughoutGame);
+            // The int overload excludes the length, giving index 0..3 and 50..200 balloons.
+            // Example: 30 held plus 150 won stores 180.
+            MissionRewardIndex = Random.Range(0, balloonRewards.Length);
+            MissionReward.text = "You won " + balloonRewards[MissionRewardIndex] + " Balloons";
+            PlayerPrefs.SetInt("TotalBalloons", PlayerPrefs.GetInt("TotalBalloons") + balloonRewards[MissionRewardIndex]);
             // After 3 seconds the gift and panel close and new missions replace the completed
             // ones.
             yield return new WaitForSeconds(3f);

@@ -34,11 +34,7 @@ public class ScoreManager : MonoBehaviour {
 
 		// The stored total is read fresh on each pickup, so collecting a balloon worth 2 on top of
 		// a saved 40 stores 42.
-		int currentbalcount = PlayerPrefs.GetInt ("TotalBalloons");
-
-		int temp = count+currentbalcount;
-
-		TotalBalloons (temp);
+		TotalBalloons (count + PlayerPrefs.GetInt ("TotalBalloons"));
 
 		//-------Call back Mission system-------/
 		Missions.instance.BalloonMissionCompleted();

@@ -22,7 +22,6 @@ public class playerSelection : MonoBehaviour
     public GameObject buyButton;
     
     int position;
-    int TotalBalloonscountThoughoutGame;
     float angle;
     float prevAngle;
     float startTime;
@@ -80,8 +79,7 @@ public class playerSelection : MonoBehaviour
             
           SelectButton.SetActive(true);
           buyButton.SetActive(false);
-            TotalBalloonscountThoughoutGame = PlayerPrefs.GetInt("TotalBalloons") - animalList[position].price;
-            PlayerPrefs.SetInt("TotalBalloons", TotalBalloonscountThoughoutGame);
+            PlayerPrefs.SetInt("TotalBalloons", PlayerPrefs.GetInt("TotalBalloons") - animalList[position].price);
         }
         else
         {
