@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class MainScreenPlayersDisplay : MonoBehaviour {
     public GameObject[] MainScreenAnimals;
     public GameObject FriendToCollectBalloon;
-    GameObject SelectedPlayerInMAinSceen;
+    GameObject SelectedPlayerInMainScreen;
 
     public GameObject DialogueBubble;
     public GameObject PlayerDialogueBubble;
@@ -19,7 +19,7 @@ public class MainScreenPlayersDisplay : MonoBehaviour {
     void Awake()
     {
         // Defaults to "dog" so Update always finds a selection and assigns
-        // SelectedPlayerInMAinSceen before startMovie uses it.
+        // SelectedPlayerInMainScreen before startMovie uses it.
         if(!PlayerPrefs.HasKey("SelectedPlayer"))
         PlayerPrefs.SetString("SelectedPlayer", "dog");
     }
@@ -35,12 +35,12 @@ public class MainScreenPlayersDisplay : MonoBehaviour {
             MainScreenAnimals[1].SetActive(false);
             MainScreenAnimals[2].SetActive(false);
             MainScreenAnimals[3].SetActive(false);
-            SelectedPlayerInMAinSceen = MainScreenAnimals[0];
+            SelectedPlayerInMainScreen = MainScreenAnimals[0];
         }
         else if (PlayerPrefs.GetString("SelectedPlayer") == "cat")
         {
             MainScreenAnimals[1].SetActive(true);
-            SelectedPlayerInMAinSceen = MainScreenAnimals[1];
+            SelectedPlayerInMainScreen = MainScreenAnimals[1];
             MainScreenAnimals[0].SetActive(false);
             MainScreenAnimals[2].SetActive(false);
             MainScreenAnimals[3].SetActive(false);
@@ -48,7 +48,7 @@ public class MainScreenPlayersDisplay : MonoBehaviour {
         else if (PlayerPrefs.GetString("SelectedPlayer") == "owl")
         {
             MainScreenAnimals[2].SetActive(true);
-            SelectedPlayerInMAinSceen = MainScreenAnimals[2];
+            SelectedPlayerInMainScreen = MainScreenAnimals[2];
             MainScreenAnimals[1].SetActive(false);
             MainScreenAnimals[0].SetActive(false);
             MainScreenAnimals[3].SetActive(false);
@@ -57,7 +57,7 @@ public class MainScreenPlayersDisplay : MonoBehaviour {
         else if (PlayerPrefs.GetString("SelectedPlayer") == "turtle")
         {
             MainScreenAnimals[3].SetActive(true);
-            SelectedPlayerInMAinSceen = MainScreenAnimals[3];
+            SelectedPlayerInMainScreen = MainScreenAnimals[3];
             MainScreenAnimals[1].SetActive(false);
             MainScreenAnimals[2].SetActive(false);
             MainScreenAnimals[0].SetActive(false);
@@ -69,7 +69,7 @@ public class MainScreenPlayersDisplay : MonoBehaviour {
         SoundController.instance.PlayBtnSound();
         HomeSceneManager.instance.skip_btn.SetActive(true);
         HomeSceneManager.instance.MainPanel.SetActive(false);
-        SelectedPlayerInMAinSceen.GetComponent<Animation>().Play("Walk");
+        SelectedPlayerInMainScreen.GetComponent<Animation>().Play("Walk");
         StartCoroutine(startanim());
 
     }
@@ -91,7 +91,7 @@ public class MainScreenPlayersDisplay : MonoBehaviour {
         // Wait plays only if the player stopped no further back than z -2.825.
         if (transform.localPosition.z >= -2.825f)
         {
-            SelectedPlayerInMAinSceen.GetComponent<Animation>().Play("Wait");
+            SelectedPlayerInMainScreen.GetComponent<Animation>().Play("Wait");
         }
         FriendToCollectBalloon.GetComponent<Animation>().Play("Idle");
         // The dialogue waits total 12.5 seconds before build index 2 loads.
@@ -105,7 +105,7 @@ public class MainScreenPlayersDisplay : MonoBehaviour {
         DialogueBubble.SetActive(false);
         PlayerDialogueBubble.SetActive(true);
         PlayerDialogueBubbleText.text = "Balloon for you...";
-        SelectedPlayerInMAinSceen.GetComponent<Animation>().Play("Give");
+        SelectedPlayerInMainScreen.GetComponent<Animation>().Play("Give");
         yield return new WaitForSeconds(2f);
         DialogueBubble.SetActive(true);
         PlayerDialogueBubble.SetActive(false);

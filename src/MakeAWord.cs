@@ -17,7 +17,7 @@ public class MakeAWord : MonoBehaviour {
 	char[] lettersOfWord;
 
 	string wordtomake;
-	int lenghtOfword;
+	int lastLetterIndex;
 
 	Texture startingframe;
 
@@ -66,7 +66,7 @@ public class MakeAWord : MonoBehaviour {
 
 		//convert it into an array
 		lettersOfWord = wordtomake.ToCharArray ();
-		lenghtOfword = lettersOfWord.Length - 1;
+		lastLetterIndex = lettersOfWord.Length - 1;
 
 		// characterPlaceValue is static, so it keeps its value across instances and must stay
 		// within the new word's length.
@@ -90,9 +90,9 @@ public class MakeAWord : MonoBehaviour {
 
 	public void letterCollected()
 	{  
-		// lenghtOfword is the last index. For "cat", two collects move to index 2, and the third
+		// For "cat", two collects move to index 2, and the third
 		// resets to 0 and awards 100.
-		if (characterPlaceValue < lenghtOfword)
+		if (characterPlaceValue < lastLetterIndex)
 		{
 			characterPlaceValue++;
 			letter = lettersOfWord[characterPlaceValue].ToString();
