@@ -11,8 +11,8 @@ public class sewerageFriendDisplay : MonoBehaviour
     bool onceUp = false;
     bool onceDown = true;
 
-    float timmer = 0;
-    int Character;
+    float timer = 0;
+    int characterNo;
 	    void Update ()
 	{
         if (Camera.main != null)
@@ -22,29 +22,28 @@ public class sewerageFriendDisplay : MonoBehaviour
             
         }
 
-        timmer += Time.deltaTime;
+        timer += Time.deltaTime;
 
         // Rises only after 40 seconds have passed and while 8 to 10 units ahead, showing one of
         // three characters.
-        if (viewPos.z < 10 && viewPos.z > 8 && !onceUp && timmer > 40)
+        if (viewPos.z < 10 && viewPos.z > 8 && !onceUp && timer > 40)
         {
 
-            Character = UnityEngine.Random.Range(0, 3);
+            characterNo = UnityEngine.Random.Range(0, 3);
 
-            Swerage_Characters[Character].SetActive(true);
+            Swerage_Characters[characterNo].SetActive(true);
 
         iTween.MoveBy(gameObject, iTween.Hash("y", 0.53f, "easeType", "easeInQuart"));
 
         onceUp = true;
         onceDown = false;
 
-            timmer = 0;
+            timer = 0;
         }
 
-        // Only the -7 test matters, since any z below -7 is also below -5.
-        if (viewPos.z < -5 && viewPos.z < -7 && !onceDown)
+        if (viewPos.z < -7 && !onceDown)
         {
-            Swerage_Characters[Character].SetActive(false);
+            Swerage_Characters[characterNo].SetActive(false);
 
             onceUp = false;
 
