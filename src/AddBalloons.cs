@@ -1,21 +1,12 @@
 using UnityEngine;
 
 
-using System.Security.Cryptography;
-
-
 /// <summary>
 /// COINS MANAGEMENT
 /// </summary>
 
 public class AddBalloons : MonoBehaviour {
 
-	public AddBalloons()
-	{
-		
-	}
-	
-	
 	/// <summary>
 	/// The amount is added to the saved total with no range check, so a negative value lowers it.
 	/// </summary>

@@ -89,7 +89,7 @@ public class BalloonController : MonoBehaviour {
 
         else if ( SceneName.transform.localEulerAngles.y < 1 || SceneName.transform.localEulerAngles.y > 359)
         {
-            GameObject balloon = GetBalloon(new Vector3(Random.Range(endpoint.transform.position.x - 0.60735f, endpoint.transform.position.x + 0.8f), endpoint.transform.position.y - HeightOfBalloonInstantiate, Initialposition.transform.position.z), Quaternion.Euler(0, SceneName.transform.localEulerAngles.y  + 0, 0));
+            GameObject balloon = GetBalloon(new Vector3(Random.Range(endpoint.transform.position.x - 0.60735f, endpoint.transform.position.x + 0.8f), endpoint.transform.position.y - HeightOfBalloonInstantiate, Initialposition.transform.position.z), Quaternion.Euler(0, SceneName.transform.localEulerAngles.y, 0));
             if (count == 5 && !playerController.flying )
             {
                 Instantiate(obstacles[0], new Vector3(balloon.transform.position.x , balloon.transform.position.y + 0.051f, balloon.transform.position.z + 8), Quaternion.Euler(0, SceneName.transform.localEulerAngles.y - 180, 0));
@@ -147,7 +147,7 @@ public class BalloonController : MonoBehaviour {
 
             else if (CarsController.instance.carParent.transform.localEulerAngles.y < 1 || CarsController.instance.carParent.transform.localEulerAngles.y > 359)
             {
-                GameObject balloon = GetBalloon(new Vector3(CarsController.instance.cars[0].transform.position.x + 0.1f, CarsController.instance.cars[0].transform.position.y + 0.6f, CarsController.instance.cars[0].transform.position.z - 4.75f), Quaternion.Euler(0, CarsController.instance.carParent.transform.localEulerAngles.y + 0, 0));
+                GameObject balloon = GetBalloon(new Vector3(CarsController.instance.cars[0].transform.position.x + 0.1f, CarsController.instance.cars[0].transform.position.y + 0.6f, CarsController.instance.cars[0].transform.position.z - 4.75f), Quaternion.Euler(0, CarsController.instance.carParent.transform.localEulerAngles.y, 0));
                 balloon.transform.parent = CarsController.instance.cars[0].transform;
                 once = true;
             }
