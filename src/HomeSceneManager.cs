@@ -35,7 +35,6 @@ public class HomeSceneManager : MonoBehaviour
 
     public static HomeSceneManager instance;
 
-    int MissionRewardIndex;
     public GameObject RewardsPanel;
 
     public GameObject pop_up;
@@ -270,9 +269,9 @@ public class HomeSceneManager : MonoBehaviour
             closedGift.SetActive(false);
             // The int overload excludes the length, giving index 0..3 and 50..200 balloons.
             // Example: 30 held plus 150 won stores 180.
-            MissionRewardIndex = Random.Range(0, balloonRewards.Length);
-            MissionReward.text = "You won " + balloonRewards[MissionRewardIndex] + " Balloons";
-            PlayerPrefs.SetInt("TotalBalloons", PlayerPrefs.GetInt("TotalBalloons") + balloonRewards[MissionRewardIndex]);
+            int rewardIndex = Random.Range(0, balloonRewards.Length);
+            MissionReward.text = "You won " + balloonRewards[rewardIndex] + " Balloons";
+            PlayerPrefs.SetInt("TotalBalloons", PlayerPrefs.GetInt("TotalBalloons") + balloonRewards[rewardIndex]);
             // After 3 seconds the gift and panel close and new missions replace the completed
             // ones.
             yield return new WaitForSeconds(3f);
