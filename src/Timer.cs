@@ -250,7 +250,7 @@ public class Timer : MonoBehaviour {
                     // 86000 and resumed at 1000 gives 1400 seconds.
                     LastDayRemainingTime = 86400 - currentTimeforWord;
                     diffOfTimeInSecs = ResumeTimeforWord + LastDayRemainingTime;
-                    if(diffOfTimeInSecs < 86400 && DateTime.Now.DayOfYear - PlayerPrefs.GetInt("CurrentDayForWord") <= 1)
+                    if(diffOfTimeInSecs < 86400 && DateTime.Now.AddDays(-1).DayOfYear == PlayerPrefs.GetInt("CurrentDayForWord"))
                     {
                         int sec = diffOfTimeInSecs % 60;
                         int Totalmin = diffOfTimeInSecs / 60;

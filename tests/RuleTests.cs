@@ -184,7 +184,7 @@ public class RuleTests
 
         Play.Fresh();
         Play.Do("wait 2.1", "pause"); // 23:59:58
-        PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.DayOfYear - 1);
+        PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.AddDays(-1).DayOfYear);
         PlayerPrefs.SetInt("currentTimeforWord", PlayerPrefs.GetInt("currentTimeforWord") + 150);
         Play.Do("unpause", "wait 1.1"); // the pause day ends 23:57:30 (±1 s) before now
         int sec = PlayerPrefs.GetInt("SecInWord");
@@ -204,7 +204,7 @@ public class RuleTests
         Assert.Equal("0 : 2 : " + (sec - 1), Play.Text("MakeAWordtimer"));
 
         Play.Do("pause");
-        PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.DayOfYear - 1);
+        PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.AddDays(-1).DayOfYear);
         PlayerPrefs.SetInt("currentTimeforWord", PlayerPrefs.GetInt("currentTimeforWord") - 10);
         Play.Do("unpause");
         Assert.Equal(60, PlayerPrefs.GetInt("SecInWord"));
@@ -218,6 +218,14 @@ public class RuleTests
         Play.Do("wait 2", "pause");
         PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.DayOfYear - 2);
         PlayerPrefs.SetInt("currentTimeforWord", PlayerPrefs.GetInt("currentTimeforWord") + 150);
+        Play.Do("unpause");
+        Assert.Equal(60, PlayerPrefs.GetInt("SecInWord"));
+        Assert.Equal(59, PlayerPrefs.GetInt("MinInWord"));
+        Assert.Equal(23, PlayerPrefs.GetInt("HrsInWord"));
+
+        Play.Do("wait 2", "pause"); // paused late on the day after today's date, last year
+        PlayerPrefs.SetInt("CurrentDayForWord", DateTime.Now.DayOfYear + 1);
+        PlayerPrefs.SetInt("currentTimeforWord", 86399);
         Play.Do("unpause");
         Assert.Equal(60, PlayerPrefs.GetInt("SecInWord"));
         Assert.Equal(59, PlayerPrefs.GetInt("MinInWord"));
