@@ -77,7 +77,7 @@ public class BalloonController : MonoBehaviour {
             }          
         }
 
-        else if (SceneName.transform.localEulerAngles.y < 91 & SceneName.transform.localEulerAngles.y > 89)
+        else if (SceneName.transform.localEulerAngles.y < 91 && SceneName.transform.localEulerAngles.y > 89)
         {
             GameObject balloon = GetBalloon(new Vector3(Initialposition.transform.position.x , endpoint.transform.position.y - HeightOfBalloonInstantiate, Random.Range(endpoint.transform.position.z - 0.65735f, endpoint.transform.position.z + 0.8f)), Quaternion.Euler(0, SceneName.transform.localEulerAngles.y, 0) );
             if (count == 5 && !playerController.flying)
@@ -138,7 +138,7 @@ public class BalloonController : MonoBehaviour {
                 once = true;
             }
 
-            else if (CarsController.instance.carParent.transform.localEulerAngles.y < 91 & CarsController.instance.carParent.transform.localEulerAngles.y > 89)
+            else if (CarsController.instance.carParent.transform.localEulerAngles.y < 91 && CarsController.instance.carParent.transform.localEulerAngles.y > 89)
             {
                 GameObject balloon = GetBalloon(new Vector3(CarsController.instance.cars[6].transform.position.x - 4, CarsController.instance.cars[6].transform.position.y + 0.8f, CarsController.instance.cars[6].transform.position.z), Quaternion.Euler(0, CarsController.instance.carParent.transform.localEulerAngles.y, 0));
                 balloon.transform.parent = CarsController.instance.cars[6].transform;

@@ -47,7 +47,7 @@ public class CarsController : MonoBehaviour {
             cars[modelNo].transform.position = new Vector3(Random.Range(EndPoint.transform.position.x - 0.6735f, EndPoint.transform.position.x + 0.8f), EndPoint.transform.position.y - 0.0157f, CarInitialposition.transform.position.z - 25);           
         }
 
-        else if (SceneName.transform.localEulerAngles.y < 91 & SceneName.transform.localEulerAngles.y > 89)
+        else if (SceneName.transform.localEulerAngles.y < 91 && SceneName.transform.localEulerAngles.y > 89)
         {
             cars[modelNo].transform.position = new Vector3(CarInitialposition.transform.position.x + 25, EndPoint.transform.position.y, Random.Range(EndPoint.transform.position.z - 0.6735f, EndPoint.transform.position.z + 0.8f));         
         }

@@ -87,7 +87,7 @@ public class EnvirnomentController : MonoBehaviour {
                 scene1.transform.position = new Vector3(EndPoint.transform.position.x + 0.34f, EndPoint.transform.position.y - 0.0252f, EndPoint.transform.position.z);
             }
 
-            else if (scene1.transform.localEulerAngles.y < 91 & scene1.transform.localEulerAngles.y > 89)
+            else if (scene1.transform.localEulerAngles.y < 91 && scene1.transform.localEulerAngles.y > 89)
             {
                 scene1.transform.position = new Vector3(EndPoint.transform.position.x, EndPoint.transform.position.y - 0.0221f, EndPoint.transform.position.z + 0.3215f);
             }
