@@ -26,7 +26,7 @@ public class MOving_Animals : MonoBehaviour {
 			// ahead and is hidden while 6 to 8 units behind. Range(0,4) needs at least four
 			// entries.
 			if (viewPos.z < 15f && !once) {
-                placeValue = UnityEngine.Random.Range (0, 4);	
+                placeValue = Random.Range (0, 4);	
 				movingCharacters[placeValue].SetActive(true);
 				once = true;
 			}

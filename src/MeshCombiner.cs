@@ -34,9 +34,9 @@ public class MeshCombiner : MonoBehaviour
             filters[i].gameObject.SetActive(false);
         }
 
-        transform.GetComponent<MeshFilter>().mesh = new Mesh();
-        transform.GetComponent<MeshFilter>().mesh.CombineMeshes(combine, true, true);
-        transform.gameObject.SetActive(true);
+        GetComponent<MeshFilter>().mesh = new Mesh();
+        GetComponent<MeshFilter>().mesh.CombineMeshes(combine, true, true);
+        gameObject.SetActive(true);
 
         transform.parent = parent;
         transform.localPosition = position;

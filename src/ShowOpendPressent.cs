@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 
 public class ShowOpendPressent : MonoBehaviour {
-    public UnityEngine.Events.UnityEvent OnShow;
+    public UnityEvent OnShow;
 
     /// <summary>
     /// Runs listeners wired in the inspector when the gift is shown.

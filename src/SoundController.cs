@@ -32,7 +32,7 @@ public class SoundController : MonoBehaviour {
 		instance = this;
 		// The instance survives scene loads; each later Start in a new scene overwrites the static
 		// instance.
-		DontDestroyOnLoad (this.gameObject);
+		DontDestroyOnLoad (gameObject);
 	}
 
 	public void PlayBtnSound(){

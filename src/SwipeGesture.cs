@@ -97,11 +97,11 @@ public class SwipeGesture : MonoBehaviour {
 
 					// The first turn of a tutorial run slows time to a tenth and shows tutorial 3;
 					// FirstTurn is static, so it happens once per app session.
-					if(!SwipeGesture.FirstTurn  && PlayerPrefs.GetString("PlayTutorial") == "false")
+					if(!FirstTurn  && PlayerPrefs.GetString("PlayTutorial") == "false")
 					{
 					
 						Time.timeScale = 0.1f;
-						SwipeGesture.FirstTurn = true;
+						FirstTurn = true;
 
 							UImanager.instance.tutorials[3].SetActive(true);
 					
@@ -138,10 +138,10 @@ public class SwipeGesture : MonoBehaviour {
 
 					if (PlayerEnter.gameObject.name == "rightturnDetector") {
 
-					if(!SwipeGesture.FirstTurn  && PlayerPrefs.GetString("PlayTutorial") == "false")
+					if(!FirstTurn  && PlayerPrefs.GetString("PlayTutorial") == "false")
 					{
 						Time.timeScale = 0.1f;
-						SwipeGesture.FirstTurn = true;
+						FirstTurn = true;
 
 
 							UImanager.instance.tutorials[3].SetActive(true);

@@ -67,7 +67,7 @@ public class Timer : MonoBehaviour {
 
 
 
-                    coroutineToStop = instance.updateTime(PrevSec, PrevMin, PrevHR);
+                    coroutineToStop = updateTime(PrevSec, PrevMin, PrevHR);
 
                     StartCoroutine(coroutineToStop);
                     onceCorutine = true;

@@ -48,7 +48,7 @@ public class destroyer : MonoBehaviour
             if (viewPos.z < 30 && viewPos.z > 29.5f && gameObject.activeSelf)
             {
 
-                gameObject.transform.localEulerAngles = new Vector3(gameObject.transform.localEulerAngles.x, 180, gameObject.transform.localEulerAngles.z);
+                transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, 180, transform.localEulerAngles.z);
             }
 
             // Moves toward local -z at MoveSpeed units per second in local space, ignoring

@@ -270,7 +270,7 @@ public class playerController : MonoBehaviour {
 
 			// The burst is offset to sit on the balloon, and the particle object is destroyed
 			// after 0.2 s.
-			balloonHit.transform.position = new Vector3(PlayerHit.gameObject.transform.position.x-0.1f,PlayerHit.gameObject.transform.position.y+0.43f,PlayerHit.gameObject.transform.position.z);
+			balloonHit.transform.position = new Vector3(PlayerHit.transform.position.x-0.1f,PlayerHit.transform.position.y+0.43f,PlayerHit.transform.position.z);
 			balloonHit.GetComponent<ParticleSystem>().Play();
 			Destroy(balloonHit,0.2f);
 			PlayerHit.gameObject.SetActive (false);
@@ -400,7 +400,7 @@ public class playerController : MonoBehaviour {
 				}
 
 			// The turn eases over half a second: Lerp's factor reaches 1 at 0.5 s after startTime.
-			gameObject.transform.localEulerAngles = new Vector3(0,Mathf.Lerp(prevAngle,angle,(Time.time-startTime)*2),0);
+			transform.localEulerAngles = new Vector3(0,Mathf.Lerp(prevAngle,angle,(Time.time-startTime)*2),0);
 			// Keyboard and tilt steering are applied in turn, and each adds forward movement, so
 			// the forward speed per frame is doubled.
 			transform.Translate(new Vector3(Input.GetAxisRaw("Horizontal")*Time.deltaTime*3,0,Time.deltaTime*speed));

@@ -29,7 +29,7 @@ public class sewerageFriendDisplay : MonoBehaviour
         if (viewPos.z < 10 && viewPos.z > 8 && !onceUp && timer > 40)
         {
 
-            characterNo = UnityEngine.Random.Range(0, 3);
+            characterNo = Random.Range(0, 3);
 
             Swerage_Characters[characterNo].SetActive(true);
 
