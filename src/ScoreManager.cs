@@ -15,8 +15,7 @@ public class ScoreManager : MonoBehaviour {
 	 public int CurrentDistanceRun=0;
 	private int highestDistanceRan;
 
-	private int CuurentGameBalloonCount=0;
-	private int TotalBalloonscountThoughoutGame=0;
+	private int CurrentGameBalloonCount=0;
 
 	// Use this for initialization
 	void Start () {
@@ -28,9 +27,9 @@ public class ScoreManager : MonoBehaviour {
 
 	public void BalloonCollected(int count)
 	{
-		CuurentGameBalloonCount +=count;
+		CurrentGameBalloonCount +=count;
 
-		balloonCountText.text = CuurentGameBalloonCount.ToString();
+		balloonCountText.text = CurrentGameBalloonCount.ToString();
 
 		// The stored total is read fresh on each pickup, so collecting a balloon worth 2 on top of
 		// a saved 40 stores 42.
@@ -42,9 +41,8 @@ public class ScoreManager : MonoBehaviour {
 
 	public void TotalBalloons(int count)
 	{
-		TotalBalloonscountThoughoutGame = count;
-		PlayerPrefs.SetInt("TotalBalloons",TotalBalloonscountThoughoutGame);
-		TotalballoonsText.text =TotalBalloonscountThoughoutGame.ToString();
+		PlayerPrefs.SetInt("TotalBalloons",count);
+		TotalballoonsText.text =count.ToString();
 
 	}
 
