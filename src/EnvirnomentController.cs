@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Advertisements;
 
 public class EnvirnomentController : MonoBehaviour {
     public GameObject ParentEnvirnoment;

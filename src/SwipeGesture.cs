@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
 
 /// <summary>
 /// Reads touch swipes each frame and turns a vertical swipe into a jump or roll; horizontal swipes
