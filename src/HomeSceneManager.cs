@@ -25,7 +25,7 @@ public class HomeSceneManager : MonoBehaviour
     public Text MakeAWordtimer;
     public Text MainPanelWordToMake;
 
-    System.Collections.IEnumerator coroutineToStop;
+    IEnumerator coroutineToStop;
     public static bool WordDayCompleted;
 
     public GameObject closedGift;
